@@ -26,14 +26,14 @@ public class Adunion4Unity
     private bool isShowVideoIcon = false;
     public static bool needVideoIcon;
     public static bool needVideoIcon2;
-    private readonly string AdndroidAdPackageName = "com.norvomex.cowboygunwar.unity.UnityApiAbuse";
+    private readonly string AndroidAdClassName = "com.norvomex.cowboygunwar.unity.UnityApiAbuse";
     private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
     private readonly string AndroidPayClassName = "com.norvomex.cowboygunwar.unity.UnityPayAbuse";
 
     private void Init()
     {
         if (mAndroidAdClass == null)
-            mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+            mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
 
         if (mAndroidPayClass == null)
             mAndroidPayClass = new AndroidJavaClass(AndroidPayClassName);
@@ -51,16 +51,16 @@ public class Adunion4Unity
         if (mAndroidPayClass != null && mActivity != null)
             mAndroidPayClass.CallStatic("onCreate", mActivity);
 
-        GameObject undevVedioGO = new GameObject();
-        undevVedioGO.name = "AdVedioCallBack";
-        SetHandleName(undevVedioGO.name);
-        undevVedioGO.AddComponent<AdVedioCallBack>();
+        GameObject videoCallBackGO = new GameObject();
+        videoCallBackGO.name = "AdVedioCallBack";
+        SetHandleName(videoCallBackGO.name);
+        videoCallBackGO.AddComponent<AdVedioCallBack>();
 
-        GameObject undevPayGO = new GameObject();
-        undevPayGO.name = "AdPayCallback";
+        GameObject payCallbackGO = new GameObject();
+        payCallbackGO.name = "AdPayCallback";
         if (mAndroidPayClass != null)
-            mAndroidPayClass.CallStatic("setHandleName", undevPayGO.name); //设置支付回调对象
-        undevPayGO.AddComponent<AdPayCallback>();
+            mAndroidPayClass.CallStatic("setHandleName", payCallbackGO.name); //设置支付回调对象
+        payCallbackGO.AddComponent<AdPayCallback>();
     }
 
     private void SetHandleName(string name)
@@ -133,9 +133,9 @@ public class Adunion4Unity
     /// <summary>
     /// 激励视频结束游戏奖励弹框
     /// </summary>
-    public void ShowVideoRewardDlg(int gold)
+    public void ShowVideoRewardDlg(int gem)
     {
-        string msg = string.Format("Congratulations! Get Reward, Diamond: {0}", gold);
+        string msg = string.Format("Congratulations! Get Reward, Diamond: {0}", gem);
         Toast(msg);
     }
 
