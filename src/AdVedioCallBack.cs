@@ -102,11 +102,11 @@ public class AdVedioCallBack : MonoBehaviour {
 
     public void SetVideoBtnText()
     {
-        GameObject GO_begindesc = GameObject.Find("L_Num");
-        UILabel l_lable_begindesc = GO_begindesc.GetComponent<UILabel>();
-        if (l_lable_begindesc.text.Equals("x100"))
+        GameObject GO_num = GameObject.Find("L_Num");
+        UILabel l_label_num = GO_num.GetComponent<UILabel>();
+        if (l_label_num.text.Equals("x100"))
         {
-            l_lable_begindesc.text = "x1000";
+            l_label_num.text = "x1000";
         }
     }
 
