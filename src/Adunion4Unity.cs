@@ -204,9 +204,9 @@ public class Adunion4Unity
 
     public long getFakeServerTime()
     {
-        DateTime mDateTime = new DateTime(1970, 1, 1);
-        var timeSpan = DateTime.Now - mDateTime;
-        return timeSpan.Ticks / 10000000;
+        DateTime epoch = new DateTime(1970, 1, 1);
+        var timeSpan = DateTime.Now - epoch;
+        return timeSpan.Ticks / TimeSpan.TicksPerSecond;
     }
 
     public long getRunTime()
