@@ -37,10 +37,9 @@ public class AdPayCallback : MonoBehaviour {
     public void handleResult(string result)
     {
         Debug.Log("+++AdPayCallback handleResult: " + result);
-        string[] str;
         if (!string.IsNullOrEmpty(result))
         {
-            str = result.Split(',');
+            string[] str = result.Split(',');
             if (str[0].Equals("1"))
             {
                 Debug.Log("+++AdPayCallback payid : " + str[1]);

@@ -28,11 +28,9 @@ public class AdVedioCallBack : MonoBehaviour {
     public void handleResult(string result)
     {
         Debug.Log("+++AdVedioCallBack handleResult: " + result);
-        int r;
         if (!string.IsNullOrEmpty(result))
         {
-            r = int.Parse(result);
-            if (1 == r){
+            if (1 == int.Parse(result)){
                 Debug.Log("+++AdVedioCallBack");
                 if (null != callback)
                 {
@@ -58,7 +56,7 @@ public class AdVedioCallBack : MonoBehaviour {
     private IEnumerator IEShowDelay(string adNumber)
     {
         Debug.Log("+++ IEnumerator IEShowDelay()");
-        float delayTime = 0;
+        float delayTime;
         if (adNumber == "11")
             delayTime = 1;
         else
